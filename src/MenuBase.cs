@@ -88,7 +88,7 @@ public class MenuBase : MonoBehaviour
             // snaps to that line so it never overshoots.
             if (_coinMenu.y > Screen.height - 262)
             {
-                _coinMenu.y -= 15;
+                _coinMenu.y = Mathf.Max(_coinMenu.y - 15, Screen.height - 262);
             }
             else
             {

@@ -29,9 +29,9 @@ static class Program
 		{
 			gameObject.SendMessage("Start");
 		}
+		GUI.drawn.Clear();
 		foreach (string message in new[] { "Update", "OnGUI" })
 		{
-			GUI.drawn.Clear();
 			foreach (GameObject gameObject in objects)
 			{
 				if (gameObject)

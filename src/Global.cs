@@ -199,16 +199,22 @@ public class Global : MonoBehaviour
 	void OnApplicationQuit()
 	{
 		// Divides by the same factor to undo the scaling from Start; rounding absorbs the
-		// truncation, e.g. 13 * 1.5 = 19, 19 / 1.5 = 12.67, stored as 13.
-		skin.label.fontSize = (int)Mathf.Round(skin.label.fontSize / aspect);
-		
-		skin.button.fontSize = (int)Mathf.Round(skin.button.fontSize / aspect);
-		
-		skin.toggle.fontSize = (int)Mathf.Round(skin.toggle.fontSize / aspect);
-			
-		for (int i = 0; i < skin.customStyles.Length; i++) 
+		// truncation, e.g. 13 * 1.5 = 19, 19 / 1.5 = 12.67, stored as 13. The static flag keeps
+		// every other Global from dividing the shared skin again.
+		if (scaledSkin) 
 		{
-			skin.customStyles[i].fontSize = (int)Mathf.Round(skin.customStyles[i].fontSize / aspect);
+			skin.label.fontSize = (int)Mathf.Round(skin.label.fontSize / aspect);
+			
+			skin.button.fontSize = (int)Mathf.Round(skin.button.fontSize / aspect);
+			
+			skin.toggle.fontSize = (int)Mathf.Round(skin.toggle.fontSize / aspect);
+				
+			for (int i = 0; i < skin.customStyles.Length; i++) 
+			{
+				skin.customStyles[i].fontSize = (int)Mathf.Round(skin.customStyles[i].fontSize / aspect);
+			}
+			
+			scaledSkin = false;
 		}
 		
 		// Sent after the fonts are restored, so the skin is reset even if this call throws.

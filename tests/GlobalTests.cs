@@ -62,7 +62,8 @@ public class GlobalTests : SceneTest
 	{
 		GUISkin skin = Skin(12, 14, 10, 16);
 		FOG first = new GameObject("First", typeof(FOG)).GetComponent<FOG>();
-		NewGlobal(skin, first).gameObject.SendMessage("Start");
+		Global firstGlobal = NewGlobal(skin, first);
+		firstGlobal.gameObject.SendMessage("Start");
 		FOG second = new GameObject("Second", typeof(FOG)).GetComponent<FOG>();
 		Global global = NewGlobal(skin, second);
 		global.invertAxis = true;
@@ -73,6 +74,11 @@ public class GlobalTests : SceneTest
 		Assert.Same(first, Global.myFOG);
 		Assert.Null(second.gameID);
 		Assert.False(global.invertAxis);
+
+		// At quit both Globals get the message, and the shared skin is divided back only once.
+		firstGlobal.gameObject.SendMessage("OnApplicationQuit");
+		global.gameObject.SendMessage("OnApplicationQuit");
+		AssertFonts(skin, 12, 14, 10, 16);
 	}
 
 	[Theory]
@@ -111,6 +117,7 @@ public class GlobalTests : SceneTest
 	{
 		GUISkin skin = Skin(27, 20, 22, 31);
 		GameObject global = NewGlobal(skin, null).gameObject;
+		Global.scaledSkin = true;
 
 		global.SendMessage("OnApplicationPause", false);
 		Assert.Empty(Analytics.gua.hits);
